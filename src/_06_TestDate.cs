@@ -53,8 +53,8 @@ public class _06_TestDate : MonoBehaviour {
        
 
             // _Count is now minus expiry, which is negative until the expiry time. The voucher
-            // counts as expired once the seconds part of the difference goes above 1.
-            if (_Count.Seconds > 1 || _Count.Days < -2)
+            // counts as expired once the difference goes above 1 second.
+            if (_Count.TotalSeconds > 1 || _Count.Days < -2)
             {
                 PlayerPrefs.DeleteAll();
                 DateText_Hour.text = string.Empty;
@@ -134,7 +134,7 @@ public class _06_TestDate : MonoBehaviour {
             DateText_Hour.text = string.Empty + (-_Count.Hours);
             DateText_Min.text = string.Empty + (-_Count.Minutes);
 
-            if (_Count.Seconds > 1 || _Count.Days < -2)
+            if (_Count.TotalSeconds > 1 || _Count.Days < -2)
             {
                 PlayerPrefs.DeleteAll();
                 DateText_Hour.text = string.Empty;
