@@ -53,8 +53,9 @@ public static class Scenes
                 map.地圖Bar預設值 = Add<Scrollbar>("Scrollbar", map.ScrollViewObj.transform);
                 map.地圖 = Add<Image>("地圖");
                 map.地圖.sprite = Blank("地圖", 2000, 1000);
-                Add<Text>("TextFix").text = @"八斗子漁村\n尋寶";
-                GameObject.Find("TextFix").AddComponent<_97_TextFix>();
+                Text typed = Add<Text>("TextFix");
+                typed.text = @"八斗子漁村\n尋寶";
+                typed.gameObject.AddComponent<_97_TextFix>();
                 break;
             case "_02_AR":
                 SceneControl();
