@@ -78,15 +78,15 @@ public class _02_AR_UIControl : MonoBehaviour {
         ImageObj.gameObject.SetActive(true);
         UI_ManagementAnim.SetBool("OpenBool", true);
         掃描框.SetActive(false);
-        // AllOpenAR is never reset here, so calling this again keeps adding to the count from the
-        // previous call.
+        // The count starts afresh on each call, so opening a picture again counts no chest twice.
+        AllOpenAR = 0;
         for (int i = 0;i < 6;i++)
         {
            string key = "Treasure_"+ (1+i) + "_Open";
            if(PlayerPrefs.GetInt(key) >= 1)
             {
                 AllOpenAR += 1;
-                // With a fresh count, 3 or 4 open chests give the first voucher and 6 give the
+                // 3 or 4 open chests give the first voucher and 6 give the
                 // second; each flag goes 0→1 here and 1→2 in UseTicketDate, so each voucher is
                 // granted once.
                 if(AllOpenAR >= 3 && AllOpenAR < 5)

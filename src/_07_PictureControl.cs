@@ -41,7 +41,8 @@ public class _07_PictureControl : MonoBehaviour
         控制按鈕[2].GetComponent<Button>().interactable = false;
         控制按鈕[3].GetComponent<EventTrigger>().enabled = false;
 
-        // Controls stay locked for 1.2 seconds, then _LagTime re-enables them.
+        // Controls stay locked for 1.2 seconds, then _LagTime re-enables 0 to 3; control 4 stays
+        // off, as only _LagTime2 turns it back on.
         Invoke("_LagTime", 1.2f);
     }
     public void _LagTime()

@@ -52,6 +52,8 @@ public class ARTests : SceneTest
         PlayerPrefs.SetInt("Treasure_4_Open", 1);
         ScanInNewScene(4);
         Assert.Equal("", PlayerPrefs.GetString("TicketLive"));
+        Find<_02_AR_UIControl>("UIControl")._OpenImageTexture(4);
+        Assert.Equal(0, PlayerPrefs.GetInt("TreasureSecond"));
 
         PlayerPrefs.SetInt("Treasure_6_Open", 1);
         ScanInNewScene(2);
