@@ -84,7 +84,6 @@ public class _01_SceneControl:MonoBehaviour
             PlayerPrefs.SetInt("Treasure_4_Open",1);
             PlayerPrefs.SetInt("Treasure_5_Open",1);
             PlayerPrefs.SetInt("Treasure_6_Open",1);
-            DateTime _TicketStart = DateTime.Now;
             DateTime _TicketOver = DateTime.Now.AddDays(2);
 
             string TicketDate = string.Empty + _TicketOver.Year.ToString() + ","

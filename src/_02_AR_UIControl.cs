@@ -118,7 +118,6 @@ public class _02_AR_UIControl : MonoBehaviour {
     {
         if(PlayerPrefs.GetInt("TreasureFirst") == 1)
         {
-            DateTime _TicketStart = DateTime.Now;
             DateTime _TicketOver = DateTime.Now.AddDays(2);
 
             string TicketDate = string.Empty + _TicketOver.Year.ToString() + ","
@@ -137,7 +136,6 @@ public class _02_AR_UIControl : MonoBehaviour {
         // If both flags are at 1, the second block overwrites TicketLive with the same expiry.
         if(PlayerPrefs.GetInt("TreasureSecond") == 1)
         {
-            DateTime _TicketStart = DateTime.Now;
             DateTime _TicketOver = DateTime.Now.AddDays(2);
 
             string TicketDate = string.Empty + _TicketOver.Year.ToString() + ","

@@ -42,14 +42,14 @@ public class _06_TestDate : MonoBehaviour {
         ShowOverDate = PlayerPrefs.GetString("TicketLive").Split(char.Parse(","));
         if(ShowOverDate.Length >= 3)
         {
-            DateTime _TicketStart = new DateTime(int.Parse(ShowOverDate[0]),
+            DateTime _TicketOver = new DateTime(int.Parse(ShowOverDate[0]),
                        int.Parse(ShowOverDate[1]),
                        int.Parse(ShowOverDate[2]),
                        int.Parse(ShowOverDate[3]),
                        int.Parse(ShowOverDate[4]),
                        int.Parse(ShowOverDate[5]));
 
-            TimeSpan _Count = DateTime.Now.Subtract(_TicketStart);
+            TimeSpan _Count = DateTime.Now.Subtract(_TicketOver);
        
 
             // _Count is now minus expiry, which is negative until the expiry time. The voucher
@@ -120,14 +120,14 @@ public class _06_TestDate : MonoBehaviour {
         // missing or partial would make the parse throw.
         if(PlayerPrefs.GetInt("TreasureFirst") != 0 || PlayerPrefs.GetInt("TreasureSecond") != 0)
         {
-            DateTime _TicketStart = new DateTime(int.Parse(ShowOverDate[0]),
+            DateTime _TicketOver = new DateTime(int.Parse(ShowOverDate[0]),
                        int.Parse(ShowOverDate[1]),
                        int.Parse(ShowOverDate[2]),
                        int.Parse(ShowOverDate[3]),
                        int.Parse(ShowOverDate[4]),
                        int.Parse(ShowOverDate[5]));
 
-            TimeSpan _Count = DateTime.Now.Subtract(_TicketStart);
+            TimeSpan _Count = DateTime.Now.Subtract(_TicketOver);
             // The difference is negated to show time left. For example, 1 day 3 h 20 min before
             // expiry displays as 1, 3, 20.
             DateText_Day.text = string.Empty + (-_Count.Days);
