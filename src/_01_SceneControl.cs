@@ -86,7 +86,7 @@ public class _01_SceneControl:MonoBehaviour
             PlayerPrefs.SetInt("Treasure_6_Open",1);
             DateTime _TicketOver = DateTime.Now.AddDays(2);
 
-            string TicketDate = string.Empty + _TicketOver.Year.ToString() + ","
+            string TicketDate = _TicketOver.Year.ToString() + ","
                       + _TicketOver.Month.ToString() + ","
                       + _TicketOver.Day.ToString() + ","
                       + _TicketOver.Hour.ToString() + ","

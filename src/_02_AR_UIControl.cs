@@ -120,7 +120,7 @@ public class _02_AR_UIControl : MonoBehaviour {
         {
             DateTime _TicketOver = DateTime.Now.AddDays(2);
 
-            string TicketDate = string.Empty + _TicketOver.Year.ToString() + ","
+            string TicketDate = _TicketOver.Year.ToString() + ","
                       + _TicketOver.Month.ToString() + ","
                       + _TicketOver.Day.ToString() + ","
                       + _TicketOver.Hour.ToString() + ","
@@ -138,7 +138,7 @@ public class _02_AR_UIControl : MonoBehaviour {
         {
             DateTime _TicketOver = DateTime.Now.AddDays(2);
 
-            string TicketDate = string.Empty + _TicketOver.Year.ToString() + ","
+            string TicketDate = _TicketOver.Year.ToString() + ","
                       + _TicketOver.Month.ToString() + ","
                       + _TicketOver.Day.ToString() + ","
                       + _TicketOver.Hour.ToString() + ","

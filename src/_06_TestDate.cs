@@ -130,9 +130,9 @@ public class _06_TestDate : MonoBehaviour {
             TimeSpan _Count = DateTime.Now.Subtract(_TicketOver);
             // The difference is negated to show time left. For example, 1 day 3 h 20 min before
             // expiry displays as 1, 3, 20.
-            DateText_Day.text = string.Empty + (-_Count.Days);
-            DateText_Hour.text = string.Empty + (-_Count.Hours);
-            DateText_Min.text = string.Empty + (-_Count.Minutes);
+            DateText_Day.text = (-_Count.Days).ToString();
+            DateText_Hour.text = (-_Count.Hours).ToString();
+            DateText_Min.text = (-_Count.Minutes).ToString();
 
             if (_Count.TotalSeconds > 1 || _Count.Days < -2)
             {
