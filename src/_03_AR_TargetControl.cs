@@ -55,14 +55,14 @@ public class _03_AR_TargetControl : MonoBehaviour {
             VCR_Script._VideoIndex = 錄音編號;
             VCR_Script.OnOpenVideoFile();
             // Scanning stops once a story is shown.
-            Tracker = GameObject.Find("Tracker").gameObject;
+            Tracker = GameObject.Find("Tracker");
             Tracker.SetActive(false);
         } else
         {
             PlayTreasure = GameObject.Find("TreasureGroup").GetComponent<_04_PlayTreasureGroup>();
             PlayTreasure.兌換成功.SetActive(true);
             PlayTreasure.掃描QR兌換按鈕.SetActive(false);
-            Tracker = GameObject.Find("Tracker").gameObject;
+            Tracker = GameObject.Find("Tracker");
             Tracker.SetActive(false);
             // Once these two objects are deactivated, GameObject.Find can no longer see them.
             GameObject.Find("ArcoCameraRig_ARCamera").SetActive(false);
