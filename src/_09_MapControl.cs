@@ -16,7 +16,7 @@ public class _09_MapControl : MonoBehaviour
         float pic_H = 地圖.GetComponent<RectTransform>().sizeDelta.y;
         // Scales the map to 1280 high and keeps its aspect, e.g. 2000x1000 native becomes
         // 2560x1280.
-        地圖.GetComponent<RectTransform>().sizeDelta = new Vector3(pic_W * 1280 / pic_H, 1280);
+        地圖.GetComponent<RectTransform>().sizeDelta = new Vector2(pic_W * 1280 / pic_H, 1280);
 
         地圖.transform.SetParent(Content.transform);
         // Content matches the map so the scroll view covers its full extent.
@@ -32,7 +32,7 @@ public class _09_MapControl : MonoBehaviour
         // Each call grows by 1.3 and _Small divides by it, so in then out restores the size within
         // float rounding.
         Content.GetComponent<RectTransform>().sizeDelta = new Vector2(pic_W* 1.3f, pic_H * 1.3f);
-        地圖.GetComponent<RectTransform>().sizeDelta = new Vector3(pic_W * 1.3f, pic_H * 1.3f);
+        地圖.GetComponent<RectTransform>().sizeDelta = new Vector2(pic_W * 1.3f, pic_H * 1.3f);
     }
     //縮小
     public void _Small()
@@ -40,7 +40,7 @@ public class _09_MapControl : MonoBehaviour
         float pic_W = 地圖.GetComponent<RectTransform>().sizeDelta.x;
         float pic_H = 地圖.GetComponent<RectTransform>().sizeDelta.y;
         Content.GetComponent<RectTransform>().sizeDelta = new Vector2(pic_W/1.3f, pic_H/1.3f);
-        地圖.GetComponent<RectTransform>().sizeDelta = new Vector3(pic_W / 1.3f, pic_H / 1.3f);
+        地圖.GetComponent<RectTransform>().sizeDelta = new Vector2(pic_W / 1.3f, pic_H / 1.3f);
     }
     public void Update()
     {

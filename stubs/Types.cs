@@ -20,7 +20,6 @@ namespace UnityEngine
         }
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
@@ -29,11 +28,6 @@ namespace UnityEngine
         public float x;
         public float y;
         public float z;
-
-        public Vector3(float x, float y)
-            : this(x, y, 0f)
-        {
-        }
 
         public Vector3(float x, float y, float z)
         {
