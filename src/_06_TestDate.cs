@@ -39,7 +39,7 @@ public class _06_TestDate : MonoBehaviour {
 
         // An empty key splits into a single field, so the check below skips parsing when no
         // voucher exists.
-        ShowOverDate = PlayerPrefs.GetString("TicketLive").Split(char.Parse(","));
+        ShowOverDate = PlayerPrefs.GetString("TicketLive").Split(',');
         if(ShowOverDate.Length >= 3)
         {
             DateTime _TicketOver = new DateTime(int.Parse(ShowOverDate[0]),
